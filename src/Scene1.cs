@@ -901,9 +901,6 @@ public class Scene1 : MonoBehaviour
             // score_counter, and the branches are tested in order.
             for (int i = 9; i <= 17; i++)
             {
-                CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
-                CreateBox.name = "CreateBox" + i;
-                CreateBox.transform.parent = GameObject.Find("bg1").transform;
                     // The upper bound is excluded here, so a score below 50 shows 5..9.
                     if (score_counter < 50)
                     {
@@ -940,6 +937,9 @@ public class Scene1 : MonoBehaviour
                         int xa = UnityEngine.Random.Range(80, 100);
                         boxhealth.text = xa.ToString();
                     }
+                CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                CreateBox.name = "CreateBox" + i;
+                CreateBox.transform.parent = GameObject.Find("bg1").transform;
             }
 
             // Each box still present in slots 18..26 whose GameManager flag (box18..box26) is not
