@@ -299,11 +299,6 @@ namespace UnityEngine
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
         }
-
-        public override string ToString()
-        {
-            return "(" + x + ", " + y + ", " + z + ")";
-        }
     }
 
     public struct Quaternion
@@ -331,7 +326,7 @@ namespace UnityEngine
         // The upper bound is excluded.
         public static int Range(int min, int max)
         {
-            return min < max ? generator.Next(min, max) : min;
+            return generator.Next(min, max);
         }
 
         public static float Range(float min, float max)
