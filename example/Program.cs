@@ -30,13 +30,9 @@ public static class Program
                     Engine.Frame(1 / 60f);
                 }
             }
-            else if (words.Length > 1)
-            {
-                GameObject.Find("GameController").SendMessage(words[0], int.Parse(words[1]));
-            }
             else
             {
-                GameObject.Find("GameController").SendMessage(words[0]);
+                GameObject.Find("GameController").SendMessage(words[0], words.Length > 1 ? (object)int.Parse(words[1]) : null);
             }
             Console.WriteLine(Screen());
         }
