@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -564,9 +563,21 @@ namespace UnityEngine
             return s && s.enabled && s.gameObject.activeInHierarchy;
         }
 
+        // A step that throws is logged and ends the coroutine.
         internal static void Step(Routine r)
         {
-            if (r.body.MoveNext())
+            bool more;
+            try
+            {
+                more = r.body.MoveNext();
+            }
+            catch (Exception e)
+            {
+                string step = r.body.GetType().Name;
+                Log(e, r.owner, step.Substring(1, step.IndexOf('>') - 1));
+                return;
+            }
+            if (more)
             {
                 WaitForSeconds wait = r.body.Current as WaitForSeconds;
                 r.wakeAt = now + (wait == null ? 0 : wait.seconds);
@@ -638,7 +649,8 @@ namespace UnityEngine
             return copy;
         }
 
-        // Calls a method by name, private ones too; does nothing when the script has none.
+        // Calls a method by name, private ones too; does nothing when the script has none. What the
+        // method throws is logged, as Unity's console would, and the frame goes on.
         internal static void Call(object target, string methodName, object value)
         {
             MethodInfo method;
@@ -660,8 +672,13 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                Log(e.InnerException, target, methodName);
             }
+        }
+
+        static void Log(Exception e, object script, string method)
+        {
+            Console.WriteLine(e.GetType().Name + ": " + e.Message + " " + script.GetType().Name + "." + method + " ()");
         }
     }
 }
