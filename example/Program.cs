@@ -49,20 +49,21 @@ public static class Program
     static void Set(string name, string value)
     {
         int dot = name.IndexOf('.');
+        string type = name.Substring(0, dot), key = name.Substring(dot + 1);
         int number;
-        if (name.Substring(0, dot) == "PlayerPrefs")
+        if (type == "PlayerPrefs")
         {
             if (int.TryParse(value, out number))
             {
-                PlayerPrefs.SetInt(name.Substring(dot + 1), number);
+                PlayerPrefs.SetInt(key, number);
             }
             else
             {
-                PlayerPrefs.SetString(name.Substring(dot + 1), value);
+                PlayerPrefs.SetString(key, value);
             }
             return;
         }
-        FieldInfo field = typeof(Scene1).Assembly.GetType(name.Substring(0, dot)).GetField(name.Substring(dot + 1));
+        FieldInfo field = typeof(Scene1).Assembly.GetType(type).GetField(key);
         field.SetValue(field.IsStatic ? null : GameManager.Instance, Convert.ChangeType(value, field.FieldType, CultureInfo.InvariantCulture));
     }
 
@@ -122,9 +123,10 @@ public static class Program
             }
         }
         GameObject health = GameObject.Find("healthanimation");
-        if (health && health.GetComponent<tk2dTextMesh>().color.a > 0)
+        float alpha = health ? health.GetComponent<tk2dTextMesh>().color.a : 0;
+        if (alpha > 0)
         {
-            shown += " healthanimation y=" + Number(health.transform.position.y) + " alpha=" + Number(health.GetComponent<tk2dTextMesh>().color.a);
+            shown += " healthanimation y=" + Number(health.transform.position.y) + " alpha=" + Number(alpha);
         }
         for (int i = 0; i <= 26; i++)
         {
