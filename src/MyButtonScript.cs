@@ -51,4 +51,9 @@ public class MyButtonScript : MonoBehaviour
 				counter = 0;
 		}
 	}
+
+	void OnDestroy()
+	{
+		DelegatesHandler.MyButtonDelegate  -= checkbtn;
+	}
 }

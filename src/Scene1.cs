@@ -909,13 +909,15 @@ public class Scene1 : MonoBehaviour
                     }
                     else if (score_counter > 200 & score_counter <= 400)
                     {
+                        int xa = UnityEngine.Random.Range(30, 50);
+                        boxhealth.text = xa.ToString();
                         GameObject.Find("rain").GetComponent<ParticleSystem>().Play();
                         if (PlayerPrefs.GetString("BackMusic") == "on")
                         {
                             SoundController.instance.Play("lightsound");
                         }
                     }
-                    else if (score_counter > 50 & score_counter <= 500)
+                    else if (score_counter >= 50 & score_counter <= 500)
                     {
                         int xa = UnityEngine.Random.Range(30, 50);
                         boxhealth.text = xa.ToString();
@@ -1129,13 +1131,16 @@ public class Scene1 : MonoBehaviour
     }
 
     /// <summary>
-    /// Called by iTween when the bg1 scroll tween ends. The x of CreateBox18 is read here, before
-    /// the boxes are destroyed in the loop below, because afterwards that name may point at nothing
-    /// or at a fresh box.
+    /// Called by iTween when the bg1 scroll tween ends. The x of CreateBox18, if the player has not
+    /// destroyed it, is read here, before the boxes are destroyed in the loop below, because
+    /// afterwards that name may point at nothing or at a fresh box.
     /// </summary>
     private void resetloop()
     {
-        checkpos18 = GameObject.Find("CreateBox18").transform.localPosition.x;
+        if (GameObject.Find("CreateBox18"))
+        {
+            checkpos18 = GameObject.Find("CreateBox18").transform.localPosition.x;
+        }
         GameManager.Instance.check18col = true;
         GameObject.Find("bg1").transform.localPosition = (new Vector2(0, 0));
         // Destroy only takes effect at the end of the frame, so for the rest of this frame the old
@@ -1182,8 +1187,8 @@ public class Scene1 : MonoBehaviour
         GameObject.Find("CreateBox25").transform.parent = GameObject.Find("CreateBox24").transform.GetChild(0).gameObject.transform;
         GameObject.Find("CreateBox26").transform.parent = GameObject.Find("CreateBox24").transform.GetChild(0).gameObject.transform;
 
-        // The group under slot 0 is built only from copies that were actually created this pass. A
-        // box flagged in box19..box26 got no copy in bgmove.
+        // The groups under slots 0, 3 and 6 are built only from copies that were actually created
+        // this pass. A box flagged in box18..box26, or already gone, got no copy in bgmove.
         if (!GameManager.Instance.box19 && GameObject.Find("CreateBox1")!=null && GameObject.Find("CreateBox0") != null)
         {
             GameObject.Find("CreateBox1").transform.parent = GameObject.Find("CreateBox0").transform.GetChild(0).gameObject.transform;
@@ -1193,20 +1198,20 @@ public class Scene1 : MonoBehaviour
                 GameObject.Find("CreateBox2").transform.parent = GameObject.Find("CreateBox0").transform.GetChild(0).gameObject.transform;
             }
             
-            if (!GameManager.Instance.box22)
+            if (!GameManager.Instance.box22 && GameObject.Find("CreateBox4")!=null && GameObject.Find("CreateBox3") != null)
             {
                 GameObject.Find("CreateBox4").transform.parent = GameObject.Find("CreateBox3").transform.GetChild(0).gameObject.transform;
             }
-            if (!GameManager.Instance.box23)
+            if (!GameManager.Instance.box23 && GameObject.Find("CreateBox5")!=null && GameObject.Find("CreateBox3") != null)
             {
                 GameObject.Find("CreateBox5").transform.parent = GameObject.Find("CreateBox3").transform.GetChild(0).gameObject.transform;
             }
             
-        if (!GameManager.Instance.box25)
+        if (!GameManager.Instance.box25 && GameObject.Find("CreateBox7")!=null && GameObject.Find("CreateBox6") != null)
             {
                 GameObject.Find("CreateBox7").transform.parent = GameObject.Find("CreateBox6").transform.GetChild(0).gameObject.transform;
             }
-            if (!GameManager.Instance.box26)
+            if (!GameManager.Instance.box26 && GameObject.Find("CreateBox8")!=null && GameObject.Find("CreateBox6") != null)
             {
                 GameObject.Find("CreateBox8").transform.parent = GameObject.Find("CreateBox6").transform.GetChild(0).gameObject.transform;
             }

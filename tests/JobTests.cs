@@ -101,6 +101,11 @@ public class JobTests
         Assert.Same(Game.Find("CreateBox0").transform.GetChild(0), Game.Find("CreateBox1").transform.parent);
         Assert.Same(Game.Find("bg1").transform, Game.Find("power up Power(Clone)").transform.parent);
         Assert.Null(Game.Find("power up shield(Clone)"));
+
+        UnityEngine.Object.Destroy(Game.Find("CreateBox18"));
+        game.Run(25.5f);
+        Assert.Null(Game.Find("CreateBox0"));
+        Assert.NotNull(Game.Find("CreateBox18"));
     }
 
     static bool Hidden(int slot)

@@ -88,14 +88,19 @@ public class RuleTests
         Game game = new Game(true);
         game.Run(25);
         GameManager.Instance.box20 = true;
+        GameManager.Instance.box21 = true;
         game.Run(1);
         Assert.Null(Game.Find("CreateBox2"));
+        Assert.Null(Game.Find("CreateBox3"));
         Assert.NotNull(Game.Find("CreateBox1"));
-        Assert.False(GameManager.Instance.box20);
+        Assert.NotNull(Game.Find("CreateBox4"));
+        Assert.False(GameManager.Instance.box20 || GameManager.Instance.box21);
     }
 
     [Theory]
+    [InlineData(50, 30, 49)]
     [InlineData(100, 30, 49)]
+    [InlineData(300, 30, 49)]
     [InlineData(1000, 50, 69)]
     [InlineData(3000, 80, 99)]
     public void MiddleSlotValuesFollowTheScore(int score, int low, int high)
