@@ -1608,7 +1608,7 @@ public class Scene1 : MonoBehaviour
 
 
         // gameOverCounter is static and so counts deaths across scene reloads. The social panel is
-        // considered on even counts, and ads are shown on odd counts from 3 on (3, 5, 7 …).
+        // shown on even counts, and ads are shown on odd counts from 3 on (3, 5, 7 …).
         gameOverCounter++;
         if (gameOverCounter % 2 == 0)
         {
@@ -1619,7 +1619,6 @@ public class Scene1 : MonoBehaviour
                 {
                     GameManager.Instance.crossFB = true;
                 }
-                FbPanel.SetActive(false);
             }
         }
             // After a challenge win the game-over screen is skipped, so the reward popup stays the

@@ -62,7 +62,7 @@ public class RuleTests
         Scene1.gameOverCounter = 1;
         game.scene.destroyship();
         Assert.Equal(shown, GameManager.Instance.crossFB);
-        Assert.False(game.scene.FbPanel.activeSelf);
+        Assert.Equal(shown, game.scene.FbPanel.activeSelf);
     }
 
     [Fact]
