@@ -911,10 +911,13 @@ public class Scene1 : MonoBehaviour
                     {
                         int xa = UnityEngine.Random.Range(30, 50);
                         boxhealth.text = xa.ToString();
-                        GameObject.Find("rain").GetComponent<ParticleSystem>().Play();
-                        if (PlayerPrefs.GetString("BackMusic") == "on")
+                        if (i == 9)
                         {
-                            SoundController.instance.Play("lightsound");
+                            GameObject.Find("rain").GetComponent<ParticleSystem>().Play();
+                            if (PlayerPrefs.GetString("BackMusic") == "on")
+                            {
+                                SoundController.instance.Play("lightsound");
+                            }
                         }
                     }
                     else if (score_counter >= 50 & score_counter <= 500)

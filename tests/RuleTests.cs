@@ -121,7 +121,7 @@ public class RuleTests
         Scene1.score_counter = 300;
         game.Run(26);
         Assert.Contains("ParticleSystem rain Play", game.output.ToString());
-        Assert.Contains("AudioSource lightsound Play", game.output.ToString());
+        Assert.Equal(2, game.output.ToString().Split("AudioSource lightsound Play").Length);
         Assert.DoesNotContain("rain Stop", game.output.ToString());
     }
 
