@@ -721,28 +721,23 @@ public class Scene1 : MonoBehaviour
             // is added straight to the stored total.
             if (MenuScript.challenges_task == 1)
             {
-                int xa = PlayerPrefs.GetInt("coins")+20;
-                PlayerPrefs.SetInt("coins", xa);
+                PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 20);
             }
             if (MenuScript.challenges_task == 2)
             {
-                int xa = PlayerPrefs.GetInt("coins") + 30;
-                PlayerPrefs.SetInt("coins", xa);
+                PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 30);
             }
             if (MenuScript.challenges_task == 3)
             {
-                int xa = PlayerPrefs.GetInt("coins") + 40;
-                PlayerPrefs.SetInt("coins", xa);
+                PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 40);
             }
             if (MenuScript.challenges_task == 4)
             {
-                int xa = PlayerPrefs.GetInt("coins") + 50;
-                PlayerPrefs.SetInt("coins", xa);
+                PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 50);
             }
             if (MenuScript.challenges_task == 5)
             {
-                int xa = PlayerPrefs.GetInt("coins") + 60;
-                PlayerPrefs.SetInt("coins", xa);
+                PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 60);
             }
             
 
@@ -752,23 +747,19 @@ public class Scene1 : MonoBehaviour
         // the win block, but they are still reached only when the timer loop has finished.
         if (MenuScript.challenges_task ==6)
         {
-            int xa = PlayerPrefs.GetInt("coins") + 70;
-            PlayerPrefs.SetInt("coins", xa);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 70);
         }
         if (MenuScript.challenges_task == 7)
         {
-            int xa = PlayerPrefs.GetInt("coins") + 80;
-            PlayerPrefs.SetInt("coins", xa);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 80);
         }
         if (MenuScript.challenges_task == 8)
         {
-            int xa = PlayerPrefs.GetInt("coins") + 90;
-            PlayerPrefs.SetInt("coins", xa);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 90);
         }
         if (MenuScript.challenges_task == 9)
         {
-            int xa = PlayerPrefs.GetInt("coins") + 100;
-            PlayerPrefs.SetInt("coins", xa);
+            PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + 100);
         }
         if (PlayerPrefs.GetString("BackMusic") == "on")
         {
@@ -904,13 +895,11 @@ public class Scene1 : MonoBehaviour
                     // The upper bound is excluded here, so a score below 50 shows 5..9.
                     if (score_counter < 50)
                     {
-                        int xa = UnityEngine.Random.Range(5, 10);
-                        boxhealth.text = xa.ToString();
+                        boxhealth.text = UnityEngine.Random.Range(5, 10).ToString();
                     }
                     else if (score_counter > 200 & score_counter <= 400)
                     {
-                        int xa = UnityEngine.Random.Range(30, 50);
-                        boxhealth.text = xa.ToString();
+                        boxhealth.text = UnityEngine.Random.Range(30, 50).ToString();
                         if (i == 9)
                         {
                             GameObject.Find("rain").GetComponent<ParticleSystem>().Play();
@@ -922,8 +911,7 @@ public class Scene1 : MonoBehaviour
                     }
                     else if (score_counter >= 50 & score_counter <= 500)
                     {
-                        int xa = UnityEngine.Random.Range(30, 50);
-                        boxhealth.text = xa.ToString();
+                        boxhealth.text = UnityEngine.Random.Range(30, 50).ToString();
                        
                         GameObject.Find("rain").GetComponent<ParticleSystem>().Stop();
 
@@ -934,13 +922,11 @@ public class Scene1 : MonoBehaviour
                     }
                     else if (score_counter > 500 & score_counter <= 2000)
                     {
-                        int xa = UnityEngine.Random.Range(50, 70);
-                        boxhealth.text = xa.ToString();
+                        boxhealth.text = UnityEngine.Random.Range(50, 70).ToString();
                     }
                     else if (score_counter > 2000 & score_counter <= 1000000)
                     {
-                        int xa = UnityEngine.Random.Range(80, 100);
-                        boxhealth.text = xa.ToString();
+                        boxhealth.text = UnityEngine.Random.Range(80, 100).ToString();
                     }
                 CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
                 CreateBox.name = "CreateBox" + i;
@@ -1598,8 +1584,7 @@ public class Scene1 : MonoBehaviour
         GameObject.Find("Sprays_01").GetComponent<ParticleSystem>().Stop();
         if (PlayerPrefs.GetString("BackMusic") == "on")
         {
-            int a = UnityEngine.Random.Range(1, 3);
-            if (a == 1)
+            if (UnityEngine.Random.Range(1, 3) == 1)
             {
                 SoundController.instance.Play("taskSound1");
             }
