@@ -802,7 +802,7 @@ public class Scene1 : MonoBehaviour
                     // Every box in slots 0..17 shows 2 on the first pass.
                     health_value = UnityEngine.Random.Range(2, 3);
                     boxhealth.text = health_value.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
                 }
@@ -814,7 +814,7 @@ public class Scene1 : MonoBehaviour
                     // boxhealth is written before each Instantiate. This write-then-create order
                     // is kept for every box in the method.
                     boxhealth.text = value18.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
                 }
@@ -822,7 +822,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value19 = UnityEngine.Random.Range(3, 10);
                     boxhealth.text = value19.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
                 }
@@ -830,7 +830,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value20 = UnityEngine.Random.Range(5, 10);
                     boxhealth.text = value20.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
                 }
@@ -838,7 +838,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value21 = UnityEngine.Random.Range(4, 10);
                     boxhealth.text = value21.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
                 }
@@ -846,7 +846,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value22 = UnityEngine.Random.Range(6, 9);
                     boxhealth.text = value22.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
                 }
@@ -854,7 +854,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value23 = UnityEngine.Random.Range(8, 9);
                     boxhealth.text = value23.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
                 }
@@ -862,7 +862,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value24 = UnityEngine.Random.Range(3, 10);
                     boxhealth.text = value24.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
                 }
@@ -870,7 +870,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value25 = UnityEngine.Random.Range(7, 10);
                     boxhealth.text = value25.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
                 }
@@ -878,7 +878,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value26 = UnityEngine.Random.Range(4, 9);
                     boxhealth.text = value26.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
                 }
@@ -928,7 +928,7 @@ public class Scene1 : MonoBehaviour
                     {
                         boxhealth.text = UnityEngine.Random.Range(80, 100).ToString();
                     }
-                CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                 CreateBox.name = "CreateBox" + i;
                 CreateBox.transform.parent = GameObject.Find("bg1").transform;
             }
@@ -940,63 +940,63 @@ public class Scene1 : MonoBehaviour
             if (GameObject.Find("CreateBox18") && !GameManager.Instance.box18 )
             {
                 boxhealth.text = value18.ToString();
-                CreateBox = Instantiate(Box, Positions[0], Quaternion.identity) as GameObject;
+                CreateBox = Instantiate(Box, Positions[0], Quaternion.identity);
                 CreateBox.name = "CreateBox" + 0;
                 CreateBox.transform.parent = GameObject.Find("bg1").transform;
             }
             if (GameObject.Find("CreateBox19")&& !GameManager.Instance.box19)
             {
                 boxhealth.text = value19.ToString();
-                CreateBox = Instantiate(Box, Positions[1], Quaternion.identity) as GameObject;
+                CreateBox = Instantiate(Box, Positions[1], Quaternion.identity);
                 CreateBox.name = "CreateBox" + 1;
                 CreateBox.transform.parent = GameObject.Find("bg1").transform;
             }
             if (GameObject.Find("CreateBox20") && !GameManager.Instance.box20 )
             {
                 boxhealth.text = value20.ToString();
-                CreateBox = Instantiate(Box, Positions[2], Quaternion.identity) as GameObject;
+                CreateBox = Instantiate(Box, Positions[2], Quaternion.identity);
                 CreateBox.name = "CreateBox" + 2;
                 CreateBox.transform.parent = GameObject.Find("bg1").transform;
             }
             if (GameObject.Find("CreateBox21") && !GameManager.Instance.box21)
             {
                 boxhealth.text = value21.ToString();
-                CreateBox = Instantiate(Box, Positions[3], Quaternion.identity) as GameObject;
+                CreateBox = Instantiate(Box, Positions[3], Quaternion.identity);
                 CreateBox.name = "CreateBox" + 3;
                 CreateBox.transform.parent = GameObject.Find("bg1").transform;
             }
             if (GameObject.Find("CreateBox22") && !GameManager.Instance.box22)
             {
                 boxhealth.text = value22.ToString();
-                CreateBox = Instantiate(Box, Positions[4], Quaternion.identity) as GameObject;
+                CreateBox = Instantiate(Box, Positions[4], Quaternion.identity);
                 CreateBox.name = "CreateBox" + 4;
                 CreateBox.transform.parent = GameObject.Find("bg1").transform;
             }
             if (GameObject.Find("CreateBox23") && !GameManager.Instance.box23)
             {
                 boxhealth.text = value23.ToString();
-                CreateBox = Instantiate(Box, Positions[5], Quaternion.identity) as GameObject;
+                CreateBox = Instantiate(Box, Positions[5], Quaternion.identity);
                 CreateBox.name = "CreateBox" + 5;
                 CreateBox.transform.parent = GameObject.Find("bg1").transform;
             }
             if (GameObject.Find("CreateBox24")&& !GameManager.Instance.box24)
             {
                 boxhealth.text = value24.ToString();
-                CreateBox = Instantiate(Box, Positions[6], Quaternion.identity) as GameObject;
+                CreateBox = Instantiate(Box, Positions[6], Quaternion.identity);
                 CreateBox.name = "CreateBox" + 6;
                 CreateBox.transform.parent = GameObject.Find("bg1").transform;
             }
             if (GameObject.Find("CreateBox25") && !GameManager.Instance.box25 )
             {
                 boxhealth.text = value25.ToString();
-                CreateBox = Instantiate(Box, Positions[7], Quaternion.identity) as GameObject;
+                CreateBox = Instantiate(Box, Positions[7], Quaternion.identity);
                 CreateBox.name = "CreateBox" + 7;
                 CreateBox.transform.parent = GameObject.Find("bg1").transform;
             }
             if (GameObject.Find("CreateBox26") && !GameManager.Instance.box26 )
             {
                 boxhealth.text = value26.ToString();
-                CreateBox = Instantiate(Box, Positions[8], Quaternion.identity) as GameObject;
+                CreateBox = Instantiate(Box, Positions[8], Quaternion.identity);
                 CreateBox.name = "CreateBox" + 8;
                 CreateBox.transform.parent = GameObject.Find("bg1").transform;
             }
@@ -1010,7 +1010,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value18 = UnityEngine.Random.Range(10, 20);
                     boxhealth.text = value18.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
 
@@ -1019,7 +1019,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value19 = UnityEngine.Random.Range(10, 20);
                     boxhealth.text = value19.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
 
@@ -1028,7 +1028,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value20 = UnityEngine.Random.Range(10, 20);
                     boxhealth.text = value20.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
 
@@ -1037,7 +1037,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value21 = UnityEngine.Random.Range(10, 20);
                     boxhealth.text = value21.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
 
@@ -1046,7 +1046,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value22 = UnityEngine.Random.Range(10, 20);
                     boxhealth.text = value22.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
 
@@ -1055,7 +1055,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value23 = UnityEngine.Random.Range(10, 20);
                     boxhealth.text = value23.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
 
@@ -1064,7 +1064,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value24 = UnityEngine.Random.Range(10, 20);
                     boxhealth.text = value24.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
 
@@ -1073,7 +1073,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value25 = UnityEngine.Random.Range(10, 20);
                     boxhealth.text = value25.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
 
@@ -1082,7 +1082,7 @@ public class Scene1 : MonoBehaviour
                 {
                     value26 = UnityEngine.Random.Range(10, 20);
                     boxhealth.text = value26.ToString();
-                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity) as GameObject;
+                    CreateBox = Instantiate(Box, Positions[i], Quaternion.identity);
                     CreateBox.name = "CreateBox" + i;
                     CreateBox.transform.parent = GameObject.Find("bg1").transform;
 
@@ -1097,13 +1097,13 @@ public class Scene1 : MonoBehaviour
                 {
                     // The pickup is cloned from a scene object found by name, so that template
                     // must stay in the scene under exactly this name.
-                    shield = Instantiate(GameObject.Find("power up shield"), new Vector2(UnityEngine.Random.Range(-3.053897f, 2.83f), UnityEngine.Random.Range(15.65f, 12.78f)), Quaternion.identity) as GameObject;
+                    shield = Instantiate(GameObject.Find("power up shield"), new Vector2(UnityEngine.Random.Range(-3.053897f, 2.83f), UnityEngine.Random.Range(15.65f, 12.78f)), Quaternion.identity);
                     shield.transform.parent = GameObject.Find("bg1").transform;
                     powerobj = true;
                 }
                 if (counter % 2 == 0 &&  !shieldobj)
                 {
-                    power= Instantiate(GameObject.Find("power up Power"), new Vector2(UnityEngine.Random.Range(-3.053897f, 2.83f), UnityEngine.Random.Range(15.65f, 12.78f)), Quaternion.identity) as GameObject;
+                    power= Instantiate(GameObject.Find("power up Power"), new Vector2(UnityEngine.Random.Range(-3.053897f, 2.83f), UnityEngine.Random.Range(15.65f, 12.78f)), Quaternion.identity);
                     power.transform.parent = GameObject.Find("bg1").transform;
                     shieldobj = true;
                 }

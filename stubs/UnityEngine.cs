@@ -47,12 +47,12 @@ namespace UnityEngine
             return (Object)MemberwiseClone();
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject copy = Engine.Clone((GameObject)original, null);
+            GameObject copy = Engine.Clone(original as GameObject, null);
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
-            return copy;
+            return copy as T;
         }
 
         // Takes effect at the end of the frame; a GameObject takes its children with it.
