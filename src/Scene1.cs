@@ -1240,8 +1240,8 @@ public class Scene1 : MonoBehaviour
             {
                 Destroy(GameObject.Find("CreateBox" + falseobj1).transform.GetChild(0).GetComponent<CollisionScript>());
                 Destroy(GameObject.Find("CreateBox" + falseobj1).transform.GetChild(0).GetComponent<BoxCollider>());
-                Transform[] gameObjectss = GameObject.Find("CreateBox" + falseobj1).transform.GetChild(0).GetComponentsInChildren<Transform>();
-                foreach (Transform obj in gameObjectss)
+                Transform[] children = GameObject.Find("CreateBox" + falseobj1).transform.GetChild(0).GetComponentsInChildren<Transform>();
+                foreach (Transform obj in children)
                 {
                     if (obj.CompareTag("hurdles"))
                     {
@@ -1256,8 +1256,8 @@ public class Scene1 : MonoBehaviour
             {
                 Destroy(GameObject.Find("CreateBox" + falseobj4).transform.GetChild(0).GetComponent<CollisionScript>());
                 Destroy(GameObject.Find("CreateBox" + falseobj4).transform.GetChild(0).GetComponent<BoxCollider>());
-                Transform[] gameObjectss = GameObject.Find("CreateBox" + falseobj4).transform.GetChild(0).GetComponentsInChildren<Transform>();
-                foreach (Transform obj in gameObjectss)
+                Transform[] children = GameObject.Find("CreateBox" + falseobj4).transform.GetChild(0).GetComponentsInChildren<Transform>();
+                foreach (Transform obj in children)
                 {
                     if (obj.CompareTag("hurdles"))
                     {
@@ -1294,8 +1294,8 @@ public class Scene1 : MonoBehaviour
                 {
                     Destroy(GameObject.Find("CreateBox4").transform.GetChild(0).GetComponent<CollisionScript>());
                     Destroy(GameObject.Find("CreateBox4").transform.GetChild(0).GetComponent<BoxCollider>());
-                    Transform[] gameObjectss = GameObject.Find("CreateBox4").transform.GetChild(0).GetComponentsInChildren<Transform>();
-                    foreach (Transform obj in gameObjectss)
+                    Transform[] children = GameObject.Find("CreateBox4").transform.GetChild(0).GetComponentsInChildren<Transform>();
+                    foreach (Transform obj in children)
                     {
                         if (obj.CompareTag("hurdles"))
                         {
@@ -1312,8 +1312,8 @@ public class Scene1 : MonoBehaviour
                 {
                     Destroy(GameObject.Find("CreateBox5").transform.GetChild(0).GetComponent<CollisionScript>());
                     Destroy(GameObject.Find("CreateBox5").transform.GetChild(0).GetComponent<BoxCollider>());
-                    Transform[] gameObjectss = GameObject.Find("CreateBox5").transform.GetChild(0).GetComponentsInChildren<Transform>();
-                    foreach (Transform obj in gameObjectss)
+                    Transform[] children = GameObject.Find("CreateBox5").transform.GetChild(0).GetComponentsInChildren<Transform>();
+                    foreach (Transform obj in children)
                     {
                         if (obj.CompareTag("hurdles"))
                         {
@@ -1330,8 +1330,8 @@ public class Scene1 : MonoBehaviour
                 {
                     Destroy(GameObject.Find("CreateBox6").transform.GetChild(0).GetComponent<CollisionScript>());
                     Destroy(GameObject.Find("CreateBox6").transform.GetChild(0).GetComponent<BoxCollider>());
-                    Transform[] gameObjectss = GameObject.Find("CreateBox6").transform.GetChild(0).GetComponentsInChildren<Transform>();
-                    foreach (Transform obj in gameObjectss)
+                    Transform[] children = GameObject.Find("CreateBox6").transform.GetChild(0).GetComponentsInChildren<Transform>();
+                    foreach (Transform obj in children)
                     {
                         if (obj.CompareTag("hurdles"))
                         {
@@ -1348,8 +1348,8 @@ public class Scene1 : MonoBehaviour
                 {
                     Destroy(GameObject.Find("CreateBox7").transform.GetChild(0).GetComponent<CollisionScript>());
                     Destroy(GameObject.Find("CreateBox7").transform.GetChild(0).GetComponent<BoxCollider>());
-                    Transform[] gameObjectss = GameObject.Find("CreateBox7").transform.GetChild(0).GetComponentsInChildren<Transform>();
-                    foreach (Transform obj in gameObjectss)
+                    Transform[] children = GameObject.Find("CreateBox7").transform.GetChild(0).GetComponentsInChildren<Transform>();
+                    foreach (Transform obj in children)
                     {
                         if (obj.CompareTag("hurdles"))
                         {
@@ -1366,8 +1366,8 @@ public class Scene1 : MonoBehaviour
                 {
                     Destroy(GameObject.Find("CreateBox8").transform.GetChild(0).GetComponent<CollisionScript>());
                     Destroy(GameObject.Find("CreateBox8").transform.GetChild(0).GetComponent<BoxCollider>());
-                    Transform[] gameObjectss = GameObject.Find("CreateBox8").transform.GetChild(0).GetComponentsInChildren<Transform>();
-                    foreach (Transform obj in gameObjectss)
+                    Transform[] children = GameObject.Find("CreateBox8").transform.GetChild(0).GetComponentsInChildren<Transform>();
+                    foreach (Transform obj in children)
                     {
                         if (obj.CompareTag("hurdles"))
                         {
@@ -1396,8 +1396,8 @@ public class Scene1 : MonoBehaviour
             {
                 Destroy(GameObject.Find("CreateBox" + falseobj1).transform.GetChild(0).GetComponent<CollisionScript>());
                 Destroy(GameObject.Find("CreateBox" + falseobj1).transform.GetChild(0).GetComponent<BoxCollider>());
-                Transform[] gameObjectss = GameObject.Find("CreateBox" + falseobj1).transform.GetChild(0).GetComponentsInChildren<Transform>();
-                foreach (Transform obj in gameObjectss)
+                Transform[] children = GameObject.Find("CreateBox" + falseobj1).transform.GetChild(0).GetComponentsInChildren<Transform>();
+                foreach (Transform obj in children)
                 {
                     if (obj.CompareTag("hurdles"))
                     {
@@ -1411,8 +1411,8 @@ public class Scene1 : MonoBehaviour
             {
                 Destroy(GameObject.Find("CreateBox" + falseobj4).transform.GetChild(0).GetComponent<CollisionScript>());
                 Destroy(GameObject.Find("CreateBox" + falseobj4).transform.GetChild(0).GetComponent<BoxCollider>());
-                Transform[] gameObjectss = GameObject.Find("CreateBox" + falseobj4).transform.GetChild(0).GetComponentsInChildren<Transform>();
-                foreach (Transform obj in gameObjectss)
+                Transform[] children = GameObject.Find("CreateBox" + falseobj4).transform.GetChild(0).GetComponentsInChildren<Transform>();
+                foreach (Transform obj in children)
                 {
                     if (obj.CompareTag("hurdles"))
                     {
@@ -1465,8 +1465,8 @@ public class Scene1 : MonoBehaviour
         {
             Destroy(GameObject.Find("CreateBox" + falseobj2).transform.GetChild(0).GetComponent<CollisionScript>());
             Destroy(GameObject.Find("CreateBox" + falseobj2).transform.GetChild(0).GetComponent<BoxCollider>());
-            Transform[] gameObjectss = GameObject.Find("CreateBox" + falseobj2).transform.GetChild(0).GetComponentsInChildren<Transform>();
-            foreach (Transform obj in gameObjectss)
+            Transform[] children = GameObject.Find("CreateBox" + falseobj2).transform.GetChild(0).GetComponentsInChildren<Transform>();
+            foreach (Transform obj in children)
             {
                 if (obj.CompareTag("hurdles"))
                 {
@@ -1481,8 +1481,8 @@ public class Scene1 : MonoBehaviour
         {
             Destroy(GameObject.Find("CreateBox" + falseobj3).transform.GetChild(0).GetComponent<CollisionScript>());
             Destroy(GameObject.Find("CreateBox" + falseobj3).transform.GetChild(0).GetComponent<BoxCollider>());
-            Transform[] gameObjectss = GameObject.Find("CreateBox" + falseobj3).transform.GetChild(0).GetComponentsInChildren<Transform>();
-            foreach (Transform obj in gameObjectss)
+            Transform[] children = GameObject.Find("CreateBox" + falseobj3).transform.GetChild(0).GetComponentsInChildren<Transform>();
+            foreach (Transform obj in children)
             {
                 if (obj.CompareTag("hurdles"))
                 {
@@ -1497,8 +1497,8 @@ public class Scene1 : MonoBehaviour
         {
             Destroy(GameObject.Find("CreateBox" + falseobj5).transform.GetChild(0).GetComponent<CollisionScript>());
             Destroy(GameObject.Find("CreateBox" + falseobj5).transform.GetChild(0).GetComponent<BoxCollider>());
-            Transform[] gameObjectss = GameObject.Find("CreateBox" + falseobj5).transform.GetChild(0).GetComponentsInChildren<Transform>();
-            foreach (Transform obj in gameObjectss)
+            Transform[] children = GameObject.Find("CreateBox" + falseobj5).transform.GetChild(0).GetComponentsInChildren<Transform>();
+            foreach (Transform obj in children)
             {
                 if (obj.CompareTag("hurdles"))
                 {
@@ -1517,8 +1517,8 @@ public class Scene1 : MonoBehaviour
             {
                 Destroy(GameObject.Find("CreateBox12").transform.GetChild(0).GetComponent<CollisionScript>());
                 Destroy(GameObject.Find("CreateBox12").transform.GetChild(0).GetComponent<BoxCollider>());
-                Transform[] gameObjectss = GameObject.Find("CreateBox12").transform.GetChild(0).GetComponentsInChildren<Transform>();
-                foreach (Transform obj in gameObjectss)
+                Transform[] children = GameObject.Find("CreateBox12").transform.GetChild(0).GetComponentsInChildren<Transform>();
+                foreach (Transform obj in children)
                 {
                     if (obj.CompareTag("hurdles"))
                     {
