@@ -51,7 +51,7 @@ public class Scene1 : MonoBehaviour
 
     float speed1, speed2, speed3, speed4;
     public GameObject amazingText,fieryText,awesomeText,greatText,superText,brilliantText;
-    int AmazingValue, ParticleRandom;
+    int AmazingValue, TextRandom;
 
     bool powerobj, shieldobj;
 
@@ -1882,39 +1882,39 @@ public class Scene1 : MonoBehaviour
         {
             CountScore = 0;
             // The upper bound is excluded, so the value is 0..5, one for each text below.
-            ParticleRandom = UnityEngine.Random.Range(0, 6);
+            TextRandom = UnityEngine.Random.Range(0, 6);
             StartCoroutine(AmazingText());
         }
     }
 
     IEnumerator AmazingText()
     {
-        if (ParticleRandom == 0)
+        if (TextRandom == 0)
         {
             amazingText.SetActive(true);
             amazingText.GetComponent<Animation>().enabled = true;
         }
-        if (ParticleRandom == 1)
+        if (TextRandom == 1)
         {
             fieryText.SetActive(true);
             fieryText.GetComponent<Animation>().enabled = true;
         }
-        if (ParticleRandom == 2)
+        if (TextRandom == 2)
         {
             awesomeText.SetActive(true);
             awesomeText.GetComponent<Animation>().enabled = true;
         }
-        if (ParticleRandom == 3)
+        if (TextRandom == 3)
         {
             greatText.SetActive(true);
             greatText.GetComponent<Animation>().enabled = true;
         }
-        if (ParticleRandom == 4)
+        if (TextRandom == 4)
         {
             superText.SetActive(true);
             superText.GetComponent<Animation>().enabled = true;
         }
-        if (ParticleRandom == 5)
+        if (TextRandom == 5)
         {
             brilliantText.SetActive(true);
             brilliantText.GetComponent<Animation>().enabled = true;
