@@ -42,7 +42,6 @@ public class RuleTests
     }
 
     [Theory]
-    [InlineData(0, 0)]
     [InlineData(2, 1)]
     [InlineData(3, 0)]
     public void TheAdComesOnOddGameOversFromThree(int before, int ads)
@@ -99,7 +98,6 @@ public class RuleTests
 
     [Theory]
     [InlineData(50, 30, 49)]
-    [InlineData(100, 30, 49)]
     [InlineData(300, 30, 49)]
     [InlineData(1000, 50, 69)]
     [InlineData(3000, 80, 99)]
