@@ -2,14 +2,14 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules and branches that the jobs rest on.
+/// The rules and branches that the gameplay rests on.
 /// </summary>
 public class RuleTests
 {
     [Fact]
     public void ChallengeTasksSixToNinePayOutsideTheWinBlock()
     {
-        Game game = JobTests.Challenge(7);
+        Game game = GameplayTests.Challenge(7);
         game.Run(70.1f);
         Assert.True(GameManager.Instance.win_challenge);
         Assert.Equal(85, PlayerPrefs.GetInt("coins"));
@@ -18,7 +18,7 @@ public class RuleTests
     [Fact]
     public void AChallengeLostBeforeItsGoalPaysNothing()
     {
-        Game game = JobTests.Challenge(1);
+        Game game = GameplayTests.Challenge(1);
         game.Run(5);
         game.scene.destroyship();
         game.Run(10);
@@ -30,7 +30,7 @@ public class RuleTests
     [Fact]
     public void AWonChallengeSkipsTheGameOverScreen()
     {
-        Game game = JobTests.Challenge(1);
+        Game game = GameplayTests.Challenge(1);
         game.Run(10.1f);
         game.scene.destroyship();
         game.Run(1.1f);
@@ -126,7 +126,7 @@ public class RuleTests
     [Fact]
     public void TimeScaleZeroFreezesTheFieldTheTimerAndTheTweens()
     {
-        Game game = JobTests.Challenge(1);
+        Game game = GameplayTests.Challenge(1);
         game.Run(0.5f);
         game.Send("Pausebtn");
         game.scene.scorescale();
@@ -144,7 +144,7 @@ public class RuleTests
     [Fact]
     public void ReplayKeepsAChallenge()
     {
-        Game game = JobTests.Challenge(1);
+        Game game = GameplayTests.Challenge(1);
         GameManager.Instance.general_play = true;
         game.Send("finalbtns", 1);
         game.Run(2 / 60f);

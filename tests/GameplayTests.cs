@@ -4,9 +4,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test for each job in the game, reached as the start reaches it.
+/// One test for each thing the gameplay does, reached as the start reaches it.
 /// </summary>
-public class JobTests
+public class GameplayTests
 {
     [Fact]
     public void StartsInMenuModeWithTheChoicesApplied()
